@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum EnemyType
+{
+    Melee,
+    Shooter,
+    Mage
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum WaypointDirection
+{
+    North,
+    East,
+    South,
+    West
+}
