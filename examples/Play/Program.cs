@@ -86,6 +86,7 @@ public static class Program
                     }
                     hovered = target;
                     target.SendMessage("OnMouseEnter");
+                    Engine.Frame(Step);
                     break;
                 case "seed":
                     UnityEngine.Random.InitState(int.Parse(name));
@@ -124,7 +125,7 @@ public static class Program
         {
             if (o.GetComponent<Text>() is Text text && text.enabled)
             {
-                Console.WriteLine("  " + o.name + ": " + text.text.Replace("\n", " | "));
+                Console.WriteLine("  " + o.name + ": " + text.text?.Replace("\n", " | "));
             }
             if (o.GetComponent<TextMeshProUGUI>() is TextMeshProUGUI tmp && tmp.enabled)
             {
