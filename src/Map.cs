@@ -314,6 +314,7 @@ public class Map : MonoBehaviour
         // WaitForSeconds uses scaled time, so this wait does not run out while Time.timeScale is
         // 0.
         yield return new WaitForSeconds(0.5f);
+        SaveLocation();
         // The player enters on the opposite side. Going north places them at the south waypoint.
         if(wp == WaypointDirection.North)
         {
@@ -339,12 +340,12 @@ public class Map : MonoBehaviour
         Game.game.cam.transform.position = Game.game.player.transform.position;
         SetBuildingsGFX();
         SetActiveTrader(false);
-        // The counters must drop before GenerateLocation so SetUpLocation sees this move. A trader
+        // The counters must drop before LoadLocation so SetUpLocation sees this move. A trader
         // appears once currentMovesToTrader reaches 0.
         currentMovesToTrader--;
         mapLengthCurrent++;
         currentMovesToNextDifficultLvl--;
-        GenerateLocation();
+        LoadLocation();
         SetActiveWays();
         // The Player component is enabled only after the new room is fully set up.
         Game.game.player.GetComponent<Player>().enabled = true;

@@ -60,6 +60,8 @@ public class PauseMenu : MonoBehaviour
 
     public void Restart()
     {
+        // Resume first, as LoadMenu does, so the restarted game does not stand still.
+        Resume();
         SceneManager.LoadScene("game");
     }
 }

@@ -441,7 +441,7 @@ public class Player : MonoBehaviour
         if(coll.tag == "Coin")
         {
             money += 1;
-            Destroy(coll);
+            Destroy(coll.gameObject);
 
         }
     }
