@@ -23,14 +23,12 @@ namespace UnityEngine
         public void SetFloat(string name, float value) => parameters[name] = value;
         public float GetFloat(string name) => parameters.TryGetValue(name, out object v) ? (float)v : 0f;
         public void SetBool(string name, bool value) => parameters[name] = value;
-        public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && (bool)v;
         public void SetTrigger(string name) => parameters[name] = true;
     }
 
     public class AudioSource : Behaviour
     {
-        public AudioClip lastPlayed { get; private set; }
-        public void PlayOneShot(AudioClip clip) => lastPlayed = clip;
+        public void PlayOneShot(AudioClip clip) { }
     }
 }
 
