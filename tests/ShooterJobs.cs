@@ -23,6 +23,14 @@ public class ShooterJobs : Harness
         return Game.game.waveManager.curEnemies[0].GetComponent<Enemy>();
     }
 
+    static void KillAll(System.Collections.Generic.List<GameObject> enemies)
+    {
+        foreach (GameObject enemy in enemies.ToArray())
+        {
+            enemy.GetComponent<Enemy>().TakeDamage(100);
+        }
+    }
+
     [Fact]
     public void S1_StartupLoadsTheMenuThreeSecondsAfterLocalizationIsReady()
     {
@@ -195,9 +203,11 @@ public class ShooterJobs : Harness
         Start("game", 2);
         Enemy melee = FirstEnemy();
         float distance = Vector3.Distance(melee.transform.position, Player.transform.position);
-        Play("wait 0.5");
+        Play("wait 1");
         Assert.True(Vector3.Distance(melee.transform.position, Player.transform.position) < distance);
-        Play("wait 4");
+        // The wave's shooter and mage die before their first shot, so only the melee hits.
+        KillAll(Game.game.waveManager.curEnemies.GetRange(1, 2));
+        Play("wait 3.5");
         Assert.True(Health < 100f);
         melee.TakeDamage(100);
         Assert.Empty(Game.game.waveManager.curEnemies);
@@ -220,7 +230,8 @@ public class ShooterJobs : Harness
         Start("game", 2);
         Waypoint north = Find("NorthWay").GetComponent<Waypoint>();
         Assert.False(north.isOpen);
-        FirstEnemy().TakeDamage(100);
+        Play("wait 1.6");
+        KillAll(Game.game.waveManager.curEnemies);
         Play("wait 0.1");
         int wave = Get<int>(Game.game.waveManager, "waveNumber");
         Assert.Equal(Get<System.Collections.Generic.List<Wave>>(Game.game.waveManager, "waves")[wave].reward, Player.GetMoneyAmount());
@@ -328,6 +339,6 @@ public class ShooterJobs : Harness
         Play("press Comma");
         Assert.Equal(999, Player.GetMoneyAmount());
         Assert.Equal(999, Player.currentHealth);
-        Assert.Equal("999", TextOf("Money"));
+        Assert.Equal("999", Get<Text>(Game.game.ui, "moneyText").text);
     }
 }

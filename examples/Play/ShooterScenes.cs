@@ -122,7 +122,7 @@ public static partial class Scenes
         Button("EndLevel", outro, game.EndLevel);
         Set(ui, "healthSlider", Add<Slider>(Make("HealthSlider", canvas), "maxValue", 100f),
             "healthPotionsText", Label("HealthPotions", canvas), "weaponImage", Add<Image>(Make("WeaponImage", canvas)),
-            "ammoText", Label("Ammo", canvas), "moneyText", Label("Money", canvas, "0"),
+            "ammoText", Label("Ammo", canvas),
             "textHelp", Label("TextHelp", canvas, "E - использовать", false).gameObject,
             "cursors", new[] { new Texture2D { name = "TradeCursor" }, new Texture2D { name = "AimCursor" } },
             "deathScreen", death, "outroScreen", outro,
@@ -139,7 +139,7 @@ public static partial class Scenes
         for (int i = 0; i < 15; i++)
         {
             // Waves 0-4 for difficult below 2, 5-9 below 3, 10-14 above.
-            GameObject[] enemies = i < 5 ? new[] { melee } : i < 10 ? new[] { melee, shooter } : new[] { shooter, mage };
+            GameObject[] enemies = i < 5 ? new[] { melee, shooter, mage } : i < 10 ? new[] { melee, shooter } : new[] { shooter, mage };
             waves.Add(new Wave { reward = 5 + i, enemy = enemies, spawnRates = new float[enemies.Length], spawnCount = new int[enemies.Length] });
             for (int x = 0; x < enemies.Length; x++)
             {
@@ -250,7 +250,8 @@ public static partial class Scenes
         Button("CloseTrade", menu, () => { trade.SetActiveTradeMenu(false); game.player.SetActivePlayer(true); ui.ChangeCursor(1); });
         Set(ui, "pistolPriceText", Label("PistolPrice", menu), "machineGunPriceText", Label("MachineGunPrice", menu),
             "shotGunPriceText", Label("ShotGunPrice", menu), "riflePriceText", Label("RiflePrice", menu),
-            "weaponAmmoPriceTexts", ammoPrices, "armorPriceText", Label("ArmorPrice", menu), "healthPotionPriceText", Label("PotionPrice", menu));
+            "weaponAmmoPriceTexts", ammoPrices, "armorPriceText", Label("ArmorPrice", menu), "healthPotionPriceText", Label("PotionPrice", menu),
+            "moneyText", Label("Money", menu));
     }
 
     // The menu shows offer level+1 of each weapon: levels 0 and 1 are bought, the last is sold out.
