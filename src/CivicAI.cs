@@ -15,8 +15,9 @@ public class CivicAI : MonoBehaviour {
     public int Trigger;
     GameObject pill;
     public GameObject[] pillObj;
+    // Timers 7-12 start with Update's values for immunity up to 50, where the game starts, so Awake's pill timers are not zero.
     [HideInInspector]
-    public float[] timeMax = new float[13];
+    public float[] timeMax = { 0, 0, 0, 0, 0, 0, 0, 4, 6, 20, 30, 30, 40 };
     Controller controller;
     float chance;
     public float[] chanceUpgrade;
@@ -33,7 +34,7 @@ public class CivicAI : MonoBehaviour {
         time[2] = 2.5f * controller.aiCostUpAbility["Ability02"] / gain;
         time[3] = 2.5f * controller.aiCostUpAbility["Ability03"] / gain;
         time[4] = Random.Range(timeMax[4] / 2, timeMax[4]);
-        time[5] = 2.5f * controller.aiCostUpAbility["Ability04"] / gain;
+        time[5] = 2.5f * controller.aiCostUpAbility["Ability05"] / gain;
         time[6] = Random.Range(timeMax[6] / 2, timeMax[6]);
         time[7] = Random.Range(timeMax[7] / 2, timeMax[7]);
         time[8] = Random.Range(timeMax[8] / 2, timeMax[8]);

@@ -91,8 +91,13 @@ public class Player : MonoBehaviour
         rig = GetComponent<Rigidbody2D>();
 
         maxHealth = armorHealth[armorLevel];
-        currentHealth = maxHealth;
+        // Health loaded from a save is kept; only a player with none starts full.
+        if (currentHealth == 0)
+        {
+            currentHealth = maxHealth;
+        }
         Game.game.ui.SetHealthSliderMaxValue(maxHealth);
+        Game.game.ui.SetHealthSliderValue(currentHealth);
         Game.game.ui.SetHealthPotionsUI();
         Game.game.ui.SetAmmoText();
 

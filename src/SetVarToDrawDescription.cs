@@ -57,7 +57,9 @@ public class SetVarToDrawDescription : MonoBehaviour
                 {
                     controller.research.SetActive(true);
                     controller.hotbar.SetActive(false);
-                    break;
+                    // The hidden button gets no mouse exit, so it is reset here and its description is not drawn again.
+                    OnMouseExit();
+                    return;
                 }
                 if (controller.coin >= controller.costAbilities[this.name])
                 {
@@ -96,7 +98,8 @@ public class SetVarToDrawDescription : MonoBehaviour
                 {
                     controller.hotbar.SetActive(true);
                     controller.research.SetActive(false);
-                    break;
+                    OnMouseExit();
+                    return;
                 }
 
                 switch (this.name)

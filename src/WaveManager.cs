@@ -37,6 +37,8 @@ public class WaveManager : MonoBehaviour
             }
             else if (bossWave)
             {
+                // Cleared as well, so the outro starts only once.
+                waveActive = false;
                 Game.game.ui.StartCoroutine(Game.game.ui.OutroScreen());
             }
         }

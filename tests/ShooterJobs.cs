@@ -90,11 +90,13 @@ public class ShooterJobs : Harness
         Play("click NewGame", "wait 0.5");
         Assert.NotNull(Find("Trader"));
         Player.AddMoney(15);
+        Player.TakeDamage(30);
         Play("mouse 5 0", "press Fire1", "press Reload", "wait 1.1", "press Cancel", "click Save", "click Menu");
         Assert.Contains("\"money\": 15", File.ReadAllText(Path.Combine(SaveFolder, "save.json")));
 
         Play("click Continue", "wait 0.1");
         Assert.Equal(15, Player.GetMoneyAmount());
+        Assert.Equal(70f, Health);
         Assert.Equal(47, Weapons.ammunition[0]);
         Assert.Null(Find("Trader"));
     }
@@ -297,6 +299,7 @@ public class ShooterJobs : Harness
         Find("Boss(Clone)").GetComponent<Enemy>().TakeDamage(1000);
         Play("wait 1.1");
         Assert.NotNull(Find("OutroScreen"));
+        Assert.False(Get<bool>(Game.game.waveManager, "waveActive"));
         Assert.Contains("Level has Ended!", Printed("click EndLevel"));
     }
 

@@ -109,10 +109,10 @@ public class VirusJobs : Harness
     {
         StartGame(true);
         Play("wait 0.1");
-        Assert.NotNull(Find("Pill01(Clone)"));
-        Play("wait 3");
+        Assert.DoesNotContain(Engine.Objects, o => o.name.StartsWith("Pill"));
+        Play("wait 7");
         Assert.True(Controller.immunity > 50f);
-        Play("wait 15");
+        Play("wait 11");
         Assert.Equal(0.15f, Controller.aiImpactAbility["Ability01"], 3);
 
         Controller.ChangeImmunity(-Controller.immunity + 5);
