@@ -14,7 +14,7 @@ public class LocalizedTextMeshPro : MonoBehaviour
     {
         // Text is filled only when the manager already exists and is ready; otherwise SetText must
         // be called later.
-        if ((bool)LocalizationManager.instance && LocalizationManager.instance.GetIsReady())
+        if (LocalizationManager.instance && LocalizationManager.instance.GetIsReady())
         {
             SetText();
         }

@@ -102,9 +102,6 @@ public class Player : MonoBehaviour
         Game.game.ui.SetAmmoText();
 
         ChangeArmor(armorLevel);
-
-        Camera cam = Camera.main;
-        
     }
 
     public void SetActivePlayer(bool value)
