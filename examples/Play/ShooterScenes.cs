@@ -44,7 +44,7 @@ public static partial class Scenes
         UI ui = game.ui = canvas.AddComponent<UI>();
         GameObject player = Make("Player");
         PauseMenu pause = BuildPauseMenu(canvas);
-        game.player = BuildPlayer(player, game, ui);
+        game.player = BuildPlayer(player, game);
         BuildHud(canvas, ui, game, pause);
         game.waveManager = BuildWaves();
         game.map = BuildMap(canvas, ui, game);
@@ -67,7 +67,7 @@ public static partial class Scenes
         return pause;
     }
 
-    static Player BuildPlayer(GameObject root, Game game, UI ui)
+    static Player BuildPlayer(GameObject root, Game game)
     {
         root.tag = "Player";
         root.layer = PlayerLayer;
@@ -240,7 +240,7 @@ public static partial class Scenes
             "armors", new[] { Make("Armor0", menu, active: false), Button("BuyArmor1", menu, () => trade.BuyArmor(1), false),
                 Button("BuyArmor2", menu, () => trade.BuyArmor(2), false), Label("ArmorSoldOut", menu, "Продано", false).gameObject });
         Text[] ammoPrices = new Text[4];
-        for (int i = 0; i < 4; i++)
+        for (int i = 0; i < ammoPrices.Length; i++)
         {
             int index = i;
             Button("BuyAmmo" + i, menu, () => trade.BuyAmmoForWeapon(index));

@@ -48,9 +48,9 @@ public static partial class Scenes
                 "infoSelf", hotInfo, "infoSame", upInfo, "status", i == 0);
             Add<SetVarToDrawDescription>(up, "selfButton", up, "sameButton", hot, "infoSelf", upInfo, "infoSame", hotInfo, "status", true);
         }
-        upDraw.textCost08 = Label("UpCost08", OwnButton("Income", research, controller));
-        GameObject development = OwnButton("Development", hotbar, controller);
-        OwnButton("Cancel", research, controller);
+        upDraw.textCost08 = Label("UpCost08", OwnButton("Income", research));
+        GameObject development = OwnButton("Development", hotbar);
+        OwnButton("Cancel", research);
 
         Text message = Label("Message", canvas);
         Image messageImage = Add<Image>(Make("MessageImage", canvas));
@@ -69,7 +69,7 @@ public static partial class Scenes
         GameObject shadow = Make("Shadow", canvas);
         Add<ShadowAlpha>(shadow, "self", shadow.AddComponent<Image>());
         GameObject[] pills = new GameObject[6];
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < pills.Length; i++)
         {
             pills[i] = Mover("Pill0" + (i + 1), PillLayer);
             pills[i].AddComponent<PillMoving>();
@@ -86,7 +86,7 @@ public static partial class Scenes
     }
 
     // Development, Income and Cancel have no twin on the other panel: each is its own.
-    static GameObject OwnButton(string name, GameObject panel, Controller controller)
+    static GameObject OwnButton(string name, GameObject panel)
     {
         GameObject button = Make(name, panel);
         button.AddComponent<Image>();
