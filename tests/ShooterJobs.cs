@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of the shooter (S1-S19), played through the scenes of examples/Play.</summary>
+/// <summary>One test a job of the shooter, played through the scenes of examples/Play.</summary>
 public class ShooterJobs : Harness
 {
     static Player Player => Game.game.player;
@@ -32,7 +32,7 @@ public class ShooterJobs : Harness
     }
 
     [Fact]
-    public void S1_StartupLoadsTheMenuThreeSecondsAfterLocalizationIsReady()
+    public void StartupLoadsTheMenuThreeSecondsAfterLocalizationIsReady()
     {
         Start("startup");
         Play("wait 2.9");
@@ -43,7 +43,7 @@ public class ShooterJobs : Harness
     }
 
     [Fact]
-    public void S2_LabelsShowTheTextOfTheirKeyAndIndexOrTheNotFoundText()
+    public void LabelsShowTheTextOfTheirKeyAndIndexOrTheNotFoundText()
     {
         ToMenu();
         Assert.Equal("Новая игра", Find("NewGameLabel").GetComponent<TextMeshProUGUI>().text);
@@ -59,7 +59,7 @@ public class ShooterJobs : Harness
     }
 
     [Fact]
-    public void S3_MainMenuStartsContinuesResetsAndQuits()
+    public void MainMenuStartsContinuesResetsAndQuits()
     {
         ToMenu();
         DataController.instance.data.money = 7;
@@ -84,7 +84,7 @@ public class ShooterJobs : Harness
     }
 
     [Fact]
-    public void S4_SaveInTheGameAndContinueLoadsPlayerWeaponsAndMap()
+    public void SaveInTheGameAndContinueLoadsPlayerWeaponsAndMap()
     {
         ToMenu();
         Play("click NewGame", "wait 0.5");
@@ -102,7 +102,7 @@ public class ShooterJobs : Harness
     }
 
     [Fact]
-    public void S5_AxesMoveThePlayerAndTheWeaponAndSpriteFollowTheMouse()
+    public void AxesMoveThePlayerAndTheWeaponAndSpriteFollowTheMouse()
     {
         Start("game");
         Play("axis Horizontal 1", "wait 0.3", "axis Horizontal 0");
@@ -119,7 +119,7 @@ public class ShooterJobs : Harness
     }
 
     [Fact]
-    public void S6_FireSpendsARoundAndItsProjectileHurtsAnEnemyButAnEmptyMagazineFiresNothing()
+    public void FireSpendsARoundAndItsProjectileHurtsAnEnemyButAnEmptyMagazineFiresNothing()
     {
         Start("game", 2);
         Enemy enemy = FirstEnemy();
@@ -136,7 +136,7 @@ public class ShooterJobs : Harness
     }
 
     [Fact]
-    public void S7_ReloadFillsTheMagazineAfterTheReloadTime()
+    public void ReloadFillsTheMagazineAfterTheReloadTime()
     {
         Start("game");
         Play("wait 0.5", "press Fire1", "press Reload");
@@ -146,7 +146,7 @@ public class ShooterJobs : Harness
     }
 
     [Fact]
-    public void S8_MeleeHurtsAnEnemyInRangeOncePerRate()
+    public void MeleeHurtsAnEnemyInRangeOncePerRate()
     {
         Start("game", 2);
         Enemy enemy = FirstEnemy();
@@ -159,7 +159,7 @@ public class ShooterJobs : Harness
     }
 
     [Fact]
-    public void S9_OnlyAnOwnedWeaponIsTakenAndTheUIFollows()
+    public void OnlyAnOwnedWeaponIsTakenAndTheUIFollows()
     {
         Start("game");
         Play("wait 0.1", "press MachineGun");
@@ -172,7 +172,7 @@ public class ShooterJobs : Harness
     }
 
     [Fact]
-    public void S10_APotionRestoresFullHealthWhileOneIsLeft()
+    public void APotionRestoresFullHealthWhileOneIsLeft()
     {
         Start("game");
         Play("wait 0.1");
@@ -186,7 +186,7 @@ public class ShooterJobs : Harness
     }
 
     [Fact]
-    public void S11_DamageLowersTheSliderAndDeathStopsThePlayerAndShowsTheDeathScreen()
+    public void DamageLowersTheSliderAndDeathStopsThePlayerAndShowsTheDeathScreen()
     {
         Start("game");
         Play("wait 0.1");
@@ -200,7 +200,7 @@ public class ShooterJobs : Harness
     }
 
     [Fact]
-    public void S12_EnemiesChaseHitShootScaleWithDifficultyAndLeaveTheWaveWhenDead()
+    public void EnemiesChaseHitShootScaleWithDifficultyAndLeaveTheWaveWhenDead()
     {
         Start("game", 2);
         Enemy melee = FirstEnemy();
@@ -227,7 +227,7 @@ public class ShooterJobs : Harness
     }
 
     [Fact]
-    public void S13_ClearingAWavePaysItsRewardAndOpensTheWays()
+    public void ClearingAWavePaysItsRewardAndOpensTheWays()
     {
         Start("game", 2);
         Waypoint north = Find("NorthWay").GetComponent<Waypoint>();
@@ -241,7 +241,7 @@ public class ShooterJobs : Harness
     }
 
     [Fact]
-    public void S14_UseAtAnOpenWaypointMovesToTheNextRoomAndARoomComeBackToKeepsItsWays()
+    public void UseAtAnOpenWaypointMovesToTheNextRoomAndARoomComeBackToKeepsItsWays()
     {
         Start("game");
         Set(Game.game.map, "currentMovesToNextDifficultLvl", 1);
@@ -261,7 +261,7 @@ public class ShooterJobs : Harness
     }
 
     [Fact]
-    public void S15_TheTraderSellsForMoneyAndStopsTimeWhileOpen()
+    public void TheTraderSellsForMoneyAndStopsTimeWhileOpen()
     {
         Start("game");
         Set(Game.game.map, "currentMovesToTrader", 0);
@@ -291,7 +291,7 @@ public class ShooterJobs : Harness
     }
 
     [Fact]
-    public void S16_TheBossRoomSpawnsTheBossAndItsDeathShowsTheOutro()
+    public void TheBossRoomSpawnsTheBossAndItsDeathShowsTheOutro()
     {
         Start("game");
         Set(Game.game.map, "mapLengthCurrent", 4);
@@ -304,7 +304,7 @@ public class ShooterJobs : Harness
     }
 
     [Fact]
-    public void S17_ACoinWalkedOverAddsOneMoneyAndIsGone()
+    public void ACoinWalkedOverAddsOneMoneyAndIsGone()
     {
         Start("game");
         Play("axis Horizontal 1", "wait 0.4");
@@ -313,7 +313,7 @@ public class ShooterJobs : Harness
     }
 
     [Fact]
-    public void S18_PauseMenuStopsTimeAndRestartsLoadsAndQuits()
+    public void PauseMenuStopsTimeAndRestartsLoadsAndQuits()
     {
         Start("game");
         Play("press Cancel");
@@ -336,7 +336,7 @@ public class ShooterJobs : Harness
     }
 
     [Fact]
-    public void S19_CommaSetsMoneyAndHealthTo999()
+    public void CommaSetsMoneyAndHealthTo999()
     {
         Start("game");
         Play("press Comma");

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of the virus game (C1-C9), played through the scenes of examples/Play.</summary>
+/// <summary>One test a job of the virus game, played through the scenes of examples/Play.</summary>
 public class VirusJobs : Harness
 {
     static Controller Controller => Find("Controller").GetComponent<Controller>();
@@ -18,7 +18,7 @@ public class VirusJobs : Harness
     }
 
     [Fact]
-    public void C1_MenuStartsTheGameKeepsOneMusicPlayerAndQuits()
+    public void MenuStartsTheGameKeepsOneMusicPlayerAndQuits()
     {
         Start("Menu");
         Assert.Equal(1, MusicPlayers);
@@ -32,7 +32,7 @@ public class VirusJobs : Harness
     }
 
     [Fact]
-    public void C2_TheHudCountsCoinsTimeAndImmunity()
+    public void TheHudCountsCoinsTimeAndImmunity()
     {
         StartGame();
         Play("wait 3.1");
@@ -45,7 +45,7 @@ public class VirusJobs : Harness
     }
 
     [Fact]
-    public void C3_AnOpenAbilityPaysAndSendsAVirusElseAMessageShowsAndFades()
+    public void AnOpenAbilityPaysAndSendsAVirusElseAMessageShowsAndFades()
     {
         StartGame();
         Controller.ChangeCoin(6);
@@ -65,7 +65,7 @@ public class VirusJobs : Harness
     }
 
     [Fact]
-    public void C4_ResearchOpensUpgradesAndGoesBack()
+    public void ResearchOpensUpgradesAndGoesBack()
     {
         StartGame();
         Controller.ChangeCoin(100);
@@ -81,7 +81,7 @@ public class VirusJobs : Harness
     }
 
     [Fact]
-    public void C5_HoveringAButtonDescribesItAndLeavingHidesIt()
+    public void HoveringAButtonDescribesItAndLeavingHidesIt()
     {
         StartGame();
         Play("hover Ability01");
@@ -94,7 +94,7 @@ public class VirusJobs : Harness
     }
 
     [Fact]
-    public void C6_ScanOnceLearntShowsTheOpponentsLevels()
+    public void ScanOnceLearntShowsTheOpponentsLevels()
     {
         StartGame();
         Assert.Null(Find("ScanCivic"));
@@ -105,7 +105,7 @@ public class VirusJobs : Harness
     }
 
     [Fact]
-    public void C7_TheOpponentUpgradesOnTimersAndSendsPills()
+    public void TheOpponentUpgradesOnTimersAndSendsPills()
     {
         StartGame(true);
         Play("wait 0.1");
@@ -123,7 +123,7 @@ public class VirusJobs : Harness
     }
 
     [Fact]
-    public void C8_AtAnEdgeOfImmunityTheWinnerShowsAfterFiveSecondsAndEscapeGoesToTheMenu()
+    public void AtAnEdgeOfImmunityTheWinnerShowsAfterFiveSecondsAndEscapeGoesToTheMenu()
     {
         Start("Menu");
         GameObject music = Find("MusicPlayer(Clone)");
@@ -144,7 +144,7 @@ public class VirusJobs : Harness
     }
 
     [Fact]
-    public void C9_TheShadowFadesOutAndTheVirusSwaysWithinItsBounds()
+    public void TheShadowFadesOutAndTheVirusSwaysWithinItsBounds()
     {
         StartGame();
         Image shadow = Find("Shadow").GetComponent<Image>();
