@@ -49,7 +49,7 @@ public static partial class Scenes
             Add<SetVarToDrawDescription>(up, "selfButton", up, "sameButton", hot, "infoSelf", upInfo, "infoSame", hotInfo, "status", true);
         }
         upDraw.textCost08 = Label("UpCost08", OwnButton("Income", research));
-        GameObject development = OwnButton("Development", hotbar);
+        OwnButton("Development", hotbar);
         OwnButton("Cancel", research);
 
         Text message = Label("Message", canvas);
