@@ -6,8 +6,6 @@ using Xunit;
 /// <summary>The rules and branches the jobs rest on, in both games.</summary>
 public class Rules : Harness
 {
-    static Controller Controller => Find("Controller").GetComponent<Controller>();
-
     [Theory]
     [InlineData(9, 48, 12, 45)]
     [InlineData(9, 2, 11, 0)]
@@ -102,8 +100,7 @@ public class Rules : Harness
     [InlineData(100f, "civic")]
     public void TheWinnerCountdownResetsWhenImmunityLeavesTheEdge(float change, string winner)
     {
-        Start("Game");
-        Find("CivicAI").GetComponent<CivicAI>().enabled = false;
+        StartGame();
         Controller.ChangeImmunity(change);
         Play("wait 2.2");
         WinnerTimer timer = Find("WinnerTimer").GetComponent<WinnerTimer>();
@@ -124,8 +121,7 @@ public class Rules : Harness
     public void ResearchOpensUpgradesRefusesWhatIsLearntAndWhatIsNotPaidFor(string name, float coin, bool open, string message,
         bool openAfter, float coinAfter, float impactAfter)
     {
-        Start("Game");
-        Find("CivicAI").GetComponent<CivicAI>().enabled = false;
+        StartGame();
         Controller.ChangeCoin(coin);
         Find(name).GetComponent<SetVarToDrawDescription>().status = open;
         GameObject hotButton = Find(name);

@@ -6,16 +6,7 @@ using Xunit;
 /// <summary>One test a job of the virus game, played through the scenes of examples/Play.</summary>
 public class VirusJobs : Harness
 {
-    static Controller Controller => Find("Controller").GetComponent<Controller>();
-    static SetVarToDrawDescription Button(string name) => Find(name).GetComponent<SetVarToDrawDescription>();
     static int MusicPlayers => Engine.Objects.Count(o => o.name == "MusicPlayer(Clone)");
-
-    /// <summary>The Game scene; the opponent stands still unless it is asked for.</summary>
-    protected static void StartGame(bool opponent = false)
-    {
-        Start("Game");
-        Find("CivicAI").GetComponent<CivicAI>().enabled = opponent;
-    }
 
     [Fact]
     public void MenuStartsTheGameKeepsOneMusicPlayerAndQuits()
